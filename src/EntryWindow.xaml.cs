@@ -140,7 +140,7 @@ public partial class EntryWindow : ChromeWindow
 
         if (!MessageWindow.Confirm(this, L.T("Entry.Delete.Title"),
             L.F("Entry.Delete.Body", Entry.Title),
-            L.T("Btn.Delete"), destructive: true))
+            L.T("Btn.Delete"), danger: true))
         {
             return;
         }

@@ -68,9 +68,9 @@ public partial class PasswordPromptWindow : ChromeWindow
 
     private void Cancel_Click(object sender, RoutedEventArgs e) => DialogResult = false;
 
-    public static string? Ask(Window? owner, string title, string hint = "", string? label = null, bool confirm = false, int minLength = 1)
+    public static string? Ask(Window? owner, string title, string hint = "", string? label = null, bool requireConfirm = false, int minLength = 1)
     {
-        var win = new PasswordPromptWindow(title, hint, label, confirm, minLength) { Owner = owner };
+        var win = new PasswordPromptWindow(title, hint, label, requireConfirm, minLength) { Owner = owner };
         // Null means cancelled. An empty string can only come back when minLength is 0.
         return win.ShowDialog() == true ? win.Password : null;
     }

@@ -415,8 +415,8 @@ public class VaultStore
     }
 
     /// <summary>
-    /// Names have one-second resolution, so two saves within the same second overwrite one backup.
-    /// yyyyMMdd-HHmmss is fixed-width, which makes name order equal time order for the pruning
+    /// Names have sub-millisecond resolution, so two saves within the same second keep two backups.
+    /// yyyyMMdd-HHmmss-fffffff is fixed-width, which makes name order equal time order for the pruning
     /// below. Every failure is swallowed.
     /// </summary>
     private static void MakeBackup()
@@ -425,7 +425,7 @@ public class VaultStore
         {
             Directory.CreateDirectory(BackupDir);
             // Záloha se pojmenuje podle času uložení.
-            var name = $"vault-{DateTime.Now:yyyyMMdd-HHmmss}.tzr";
+            var name = $"vault-{DateTime.Now:yyyyMMdd-HHmmss-fffffff}.tzr";
             File.Copy(VaultPath, Path.Combine(BackupDir, name), overwrite: true);
 
             // Nechá se jen KeepBackups nejnovějších záloh, starší se smažou.
