@@ -60,7 +60,7 @@ public static class PasswordGenerator
     public static string Generate(GeneratorOptions options)
     {
         var pool = Pool(options);
-        var length = Math.Clamp(options.Length, 4, 64);
+        var length = options.Length;
         var chars = new char[length];
         if (options.UseCustomKey && options.CustomKey.Length >= 6)
         {
