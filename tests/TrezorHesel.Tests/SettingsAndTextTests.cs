@@ -4,30 +4,21 @@ using Xunit;
 namespace TrezorHesel.Tests;
 
 [Collection("BaseDir")]
-public class SettingsAndTextTests : IDisposable
+public class SettingsAndTextTests : TempBaseDir
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "trezor-" + Guid.NewGuid().ToString("N"));
-
-    public SettingsAndTextTests() => VaultStore.BaseDir = _dir;
-
-    public void Dispose()
-    {
-        if (Directory.Exists(_dir)) Directory.Delete(_dir, recursive: true);
-    }
-
     [Fact]
     public void SettingsSurviveSaveAndLoad_CorruptFileGivesDefaults()
     {
         var settings = new AppSettings { Theme = ThemeMode.Dark, Language = Language.German, HotkeySearch = "Ctrl+Alt+K" };
         settings.Generator.Length = 33;
         settings.Save();
-        Assert.Contains("\"Dark\"", File.ReadAllText(Path.Combine(_dir, "settings.json")));
+        Assert.Contains("\"Dark\"", File.ReadAllText(Path.Combine(Dir, "settings.json")));
 
         var loaded = AppSettings.Load();
         Assert.Equal((ThemeMode.Dark, Language.German, "Ctrl+Alt+K", 33),
             (loaded.Theme, loaded.Language, loaded.HotkeySearch, loaded.Generator.Length));
 
-        File.WriteAllText(Path.Combine(_dir, "settings.json"), "{ nic");
+        File.WriteAllText(Path.Combine(Dir, "settings.json"), "{ nic");
         var defaults = AppSettings.Load();
         Assert.Equal((ThemeMode.System, Language.Czech, 300, 20),
             (defaults.Theme, defaults.Language, defaults.AutoLockSeconds, defaults.Generator.Length));

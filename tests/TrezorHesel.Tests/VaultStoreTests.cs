@@ -1,24 +1,13 @@
 using System.Security.Cryptography;
-using System.Text;
 using System.Text.Json;
 using TrezorHesel;
 using Xunit;
 
 namespace TrezorHesel.Tests;
 
-// VaultStore.BaseDir is static, so these tests run one after another.
 [Collection("BaseDir")]
-public class VaultStoreTests : IDisposable
+public class VaultStoreTests : TempBaseDir
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "trezor-" + Guid.NewGuid().ToString("N"));
-
-    public VaultStoreTests() => VaultStore.BaseDir = _dir;
-
-    public void Dispose()
-    {
-        if (Directory.Exists(_dir)) Directory.Delete(_dir, recursive: true);
-    }
-
     private static VaultStore CreateWithEntry(string password, out string code)
     {
         var store = new VaultStore();
@@ -77,7 +66,7 @@ public class VaultStoreTests : IDisposable
     public void LegacyFormatUnlocks_AndEnableRecoveryConvertsIt()
     {
         // Format 1: the key comes straight from the password, no wraps.
-        Directory.CreateDirectory(_dir);
+        Directory.CreateDirectory(Dir);
         var salt = Crypto.NewSalt();
         var key = Crypto.DeriveKey("stare-heslo", salt, 1000);
         var data = new VaultData { Entries = [new PasswordEntry { Title = "Banka" }] };
@@ -110,7 +99,7 @@ public class VaultStoreTests : IDisposable
     public void ExportThenImportBringsEntriesBack()
     {
         var store = CreateWithEntry("heslo1234", out _);
-        var export = Path.Combine(_dir, "export.tzr");
+        var export = Path.Combine(Dir, "export.tzr");
         store.ExportTo(export);
 
         store.Data.Entries.Clear();
