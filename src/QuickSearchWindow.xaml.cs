@@ -342,11 +342,11 @@ public partial class QuickSearchWindow
         timer.Start();
     }
 
-    protected override void OnClosed(EventArgs e)
+    protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
     {
-        // Covers every path to closing, including Escape, so a late Deactivated never calls Close
-        // again.
+        // Covers every path to closing, including Escape and Alt+F4. Closing runs before the
+        // deactivation that closing causes, so that Deactivated never calls Close again.
         _closing = true;
-        base.OnClosed(e);
+        base.OnClosing(e);
     }
 }
