@@ -23,7 +23,7 @@ public partial class GeneratorWindow : ChromeWindow
     {
         InitializeComponent();
 
-        // Принять текущие (сохранённые) настройки.
+        // Převezme uložené nastavení.
         LengthSlider.Value = _options.Length;
         LowerBox.IsChecked = _options.Lower;
         UpperBox.IsChecked = _options.Upper;
@@ -34,7 +34,7 @@ public partial class GeneratorWindow : ChromeWindow
         KeyPwd.Password = _options.CustomKey;
         KeyPanel.Visibility = _options.UseCustomKey ? Visibility.Visible : Visibility.Collapsed;
 
-        // В режиме выбора — есть кнопка «Использовать» как основное действие.
+        // V režimu výběru je hlavní akcí tlačítko Použít.
         UseButton.Visibility = pickMode ? Visibility.Visible : Visibility.Collapsed;
         if (pickMode)
             CloseButton.Content = L.T("Btn.Cancel");
@@ -106,7 +106,7 @@ public partial class GeneratorWindow : ChromeWindow
     {
         KeyPanel.Visibility = KeyEnabledBox.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
         Regenerate();
-        if (KeyEnabledBox.IsChecked == true) (_keyVisible ? (System.Windows.UIElement)KeyBox : KeyPwd).Focus();
+        if (KeyEnabledBox.IsChecked == true) (_keyVisible ? (UIElement)KeyBox : KeyPwd).Focus();
     }
 
     private void ToggleKey_Click(object sender, RoutedEventArgs e)
@@ -139,7 +139,7 @@ public partial class GeneratorWindow : ChromeWindow
 
         // The "from key" note is added only on an explicit click, not on option changes.
         if (_options.UseCustomKey && OutputBox.Text.Length > 0)
-            StrengthText.Text = PasswordGenerator.Strength(OutputBox.Text).Item1 + "  ·  " + L.T("Gen.FromKey");
+            StrengthText.Text = PasswordGenerator.Strength(OutputBox.Text).label + "  ·  " + L.T("Gen.FromKey");
     }
 
     private void Passphrase_Click(object sender, RoutedEventArgs e)
@@ -185,7 +185,7 @@ public partial class GeneratorWindow : ChromeWindow
         ReadOptions();
         // ReadOptions runs first so the last UI state is saved; the key is then blanked on the
         // shared settings object, so it is also gone when the window next opens.
-        _options.CustomKey = "";           // ключ не храним в файле настроек
+        _options.CustomKey = "";           // klíč se do souboru s nastavením neukládá
         AppSettings.Current.Save();
         base.OnClosed(e);
     }
