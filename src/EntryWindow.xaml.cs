@@ -64,8 +64,7 @@ public partial class EntryWindow : ChromeWindow
     private void Dice_Click(object sender, RoutedEventArgs e)
     {
         // Použije se poslední nastavení z generátoru.
-        GeneratorOptions options = AppSettings.Current.Generator;
-        PassBox.Text = PasswordGenerator.Generate(options);
+        PassBox.Text = PasswordGenerator.Generate(AppSettings.Current.Generator);
     }
 
     private void Copy_Click(object sender, RoutedEventArgs e)

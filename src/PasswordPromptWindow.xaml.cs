@@ -39,12 +39,12 @@ public partial class PasswordPromptWindow : ChromeWindow
 
     private void UpdateStrength()
     {
-        var (label, k, key) = PasswordGenerator.Strength(Pwd1.Password);
+        var (label, fill, brushKey) = PasswordGenerator.Strength(Pwd1.Password);
         StrengthText.Text = label;
-        StrengthFill.SetResourceReference(System.Windows.Controls.Control.BackgroundProperty, key);
-        // Before layout ActualWidth is 0, so 360 is used instead: k = 0.5 then gives a 180-wide
-        // fill. Math.Max keeps a negative k from giving a negative Width.
-        StrengthFill.Width = Math.Max(0, (StrengthPanel.ActualWidth > 0 ? StrengthPanel.ActualWidth : 360) * k);
+        StrengthFill.SetResourceReference(System.Windows.Controls.Control.BackgroundProperty, brushKey);
+        // Before layout ActualWidth is 0, so 360 is used instead: fill = 0.5 then gives a 180-wide
+        // bar. Math.Max keeps a negative fill from giving a negative Width.
+        StrengthFill.Width = Math.Max(0, (StrengthPanel.ActualWidth > 0 ? StrengthPanel.ActualWidth : 360) * fill);
     }
 
     private void Ok_Click(object sender, RoutedEventArgs e)

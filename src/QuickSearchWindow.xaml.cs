@@ -235,8 +235,7 @@ public partial class QuickSearchWindow
         }
         // There is no wrap-around: Up on the first item stays at 0, and Down with no selection
         // (-1) goes to 0.
-        int i = Math.Clamp(Results.SelectedIndex + delta, 0, _results.Count - 1);
-        Results.SelectedIndex = i;
+        Results.SelectedIndex = Math.Clamp(Results.SelectedIndex + delta, 0, _results.Count - 1);
         Results.ScrollIntoView(Results.SelectedItem);
     }
 
