@@ -35,7 +35,7 @@ public partial class MessageWindow : ChromeWindow
             IconPath.Data = (Geometry?)Application.Current.Resources["IcoTrash"];
             // Alpha 38 of 255 is about 15 % opacity, so the icon box gets only a faint red tint
             // behind the red icon.
-            IconBox.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(38, 248, 113, 113));
+            IconBox.Background = new SolidColorBrush(Color.FromArgb(38, 248, 113, 113));
             OkBtn.SetResourceReference(System.Windows.Controls.Control.BackgroundProperty, "DangerBrush");
             OkBtn.SetResourceReference(System.Windows.Controls.Control.BorderBrushProperty, "DangerBrush");
         }

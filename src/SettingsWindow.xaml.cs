@@ -169,9 +169,9 @@ public partial class SettingsWindow : ChromeWindow
 
     // === Volby nastavení ===================================================
 
-    private static void Select(System.Windows.Controls.Panel panel, string tag)
+    private static void Select(Panel panel, string tag)
     {
-        foreach (var radio in panel.Children.OfType<System.Windows.Controls.RadioButton>())
+        foreach (var radio in panel.Children.OfType<RadioButton>())
             radio.IsChecked = (string)radio.Tag == tag;
     }
 
@@ -179,7 +179,7 @@ public partial class SettingsWindow : ChromeWindow
     /// Returns null for a non-RadioButton sender or a non-string Tag; the TryParse calls then fail
     /// and nothing changes.
     /// </summary>
-    private static string? TagOf(object sender) => (sender as System.Windows.Controls.RadioButton)?.Tag as string;
+    private static string? TagOf(object sender) => (sender as RadioButton)?.Tag as string;
 
     private void UpdateInfo()
     {

@@ -277,7 +277,7 @@ public class VaultStore
             LoadFrom(VaultPath, password, recovery: false, adopt: false);
             return true;
         }
-        catch (System.Security.Cryptography.CryptographicException) { return false; }
+        catch (CryptographicException) { return false; }
         catch (FormatException) { return false; }
     }
 
