@@ -6,7 +6,7 @@ namespace TrezorHesel;
 /// <summary>Záchranný kód: 30 znaků ve skupinách po pěti; velikost písmen a pomlčky nehrají roli.</summary>
 public static class RecoveryCode
 {
-    private const int Length = 30;
+    public const int Length = 30;
     // Bez záměnných znaků 0/O a 1/I/L.
     private const string Alphabet = "ABCDEFGHJKMNPQRSTUVWXYZ23456789";
 

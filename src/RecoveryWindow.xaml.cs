@@ -26,8 +26,8 @@ public partial class RecoveryWindow : ChromeWindow
         if (_formatting) return;
 
         var clean = RecoveryCode.Normalize(CodeBox.Text);
-        if (clean.Length > 30)
-            clean = clean[..30];
+        if (clean.Length > RecoveryCode.Length)
+            clean = clean[..RecoveryCode.Length];
 
         _formatting = true;
         CodeBox.Text = RecoveryCode.Format(clean);
@@ -37,9 +37,9 @@ public partial class RecoveryWindow : ChromeWindow
         _formatting = false;
 
         // Counted from the normalized code, not the formatted text, so 12 characters leave 18.
-        var remaining = 30 - clean.Length;
+        var remaining = RecoveryCode.Length - clean.Length;
         ProgressHint.Text = remaining > 0
-            ? L.F("Rec.Use.Remaining", remaining, 30)
+            ? L.F("Rec.Use.Remaining", remaining, RecoveryCode.Length)
             : L.T("Rec.Use.Complete");
         UnlockButton.IsEnabled = remaining == 0;
     }
